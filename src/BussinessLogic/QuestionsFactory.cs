@@ -170,7 +170,7 @@ namespace TrafficTrain.BussinessLogic
             // also reports a previous question.
             return this.tb != null && this.currentIndex != 1;
         }
-        public Question getNext()
+        public virtual Question getNext()
         {
             if (this.tb == null)
             {
@@ -305,7 +305,7 @@ namespace TrafficTrain.BussinessLogic
             }
             this.updateDataSet();
         }
-        public void updateDataSet()
+        public virtual void updateDataSet()
         {
             this.tb.updateDataSet();
         }
