@@ -139,7 +139,10 @@ namespace TrafficTrain
 				return this.mode == 2 || this.mode == 3;
 			}
 		}
-		private QuestionsFactory initFactory(QuestionsFactory questions, int questionType)
+		/// <summary>
+		/// Opens a factory over the bank: questionType 0 loads every row, 2 the rows marked for extra practice.
+		/// </summary>
+		internal static T initFactory<T>(T questions, int questionType) where T : QuestionsFactory
 		{
 			questions.initQuestionFactory();
 			questions.tableType = 2;
@@ -161,22 +164,21 @@ namespace TrafficTrain
 		}
 		private void startExam(object sender, EventArgs e)
 		{
-			SimulationQuestionsFactory simulation = new SimulationQuestionsFactory();
-			this.initFactory(simulation, 0);
+			SimulationQuestionsFactory simulation = initFactory(new SimulationQuestionsFactory(), 0);
 			simulation.getSelectedQuestion();
 			this.start(simulation, 1);
 		}
 		private void startPractice(object sender, EventArgs e)
 		{
-			this.start(this.initFactory(new QuestionsFactory(), 0), 2);
+			this.start(initFactory(new QuestionsFactory(), 0), 2);
 		}
 		private void startEnhance(object sender, EventArgs e)
 		{
-			this.start(this.initFactory(new QuestionsFactory(), 2), 3);
+			this.start(initFactory(new QuestionsFactory(), 2), 3);
 		}
 		private void startReview(object sender, EventArgs e)
 		{
-			QuestionsFactory review = this.initFactory(new QuestionsFactory(), 0);
+			QuestionsFactory review = initFactory(new QuestionsFactory(), 0);
 			review.initReviewQuestions();
 			this.start(review, 4);
 		}

@@ -54,17 +54,6 @@ namespace TrafficTrain.Tests
 			table.fillDataSet(type);
 			return table.ds.Tables[0];
 		}
-		/// <summary>
-		/// Opens a factory as the main window does.
-		/// </summary>
-		protected T open<T>(T questions, int questionType) where T : QuestionsFactory
-		{
-			questions.initQuestionFactory();
-			questions.tableType = 2;
-			questions.questionType = questionType;
-			questions.initTable();
-			return questions;
-		}
 		protected static T find<T>(Control parent, Func<T, bool> match) where T : Control
 		{
 			return parent.Controls.OfType<T>().First(match);

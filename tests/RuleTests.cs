@@ -41,7 +41,7 @@ namespace TrafficTrain.Tests
 			UserConfigControl config = new UserConfigControl();
 			config.UserDrivingLicenseCategory = "4";
 			config.saveConfig();
-			SimulationQuestionsFactory exam = this.open(new SimulationQuestionsFactory(), 0);
+			SimulationQuestionsFactory exam = MainForm.initFactory(new SimulationQuestionsFactory(), 0);
 			exam.getSelectedQuestion();
 			Assert.Equal(100, exam.tb.ds.Tables[0].Select("特别类型 = 3").Length);
 			Assert.Equal(40, exam.tb.ds.Tables[0].Select("C = ''").Length);
@@ -49,7 +49,7 @@ namespace TrafficTrain.Tests
 		[Fact]
 		public void PracticeCountsAQuestionWrongOnceAndForgivesItWhenAnsweredRight()
 		{
-			QuestionsFactory practice = this.open(new QuestionsFactory(), 0);
+			QuestionsFactory practice = MainForm.initFactory(new QuestionsFactory(), 0);
 			Question quest = practice.getNext();
 			quest.userChoice = "2";
 			practice.judgeQuestion(quest);
