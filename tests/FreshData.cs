@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
-using TrafficTrain.BussinessLogic;
 using TrafficTrain.PersistenceLayer;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 namespace TrafficTrain.Tests
