@@ -291,9 +291,10 @@ namespace TrafficTrain
 		{
 			SimulationQuestionsFactory simulation = (SimulationQuestionsFactory)this.factory;
 			int score = simulation.getScore();
+			int total = simulation.tb.ds.Tables[0].Rows.Count;
 			simulation.updateDataSet();
 			this.setMode(0);
-			MessageBox.Show("考试结束，得分：" + score + " / 100");
+			MessageBox.Show("考试结束，得分：" + score + " / " + total);
 		}
 		private void finish(object sender, EventArgs e)
 		{

@@ -6,8 +6,7 @@ using Mono.Data.Sqlite;
 namespace TrafficTrain
 {
 	/// <summary>
-	/// The question bank's DataSet. 模拟题库DataTable has no primary-key constraint, since an exam
-	/// may hold the same question twice.
+	/// The question bank's DataSet. 模拟题库DataTable has no primary-key constraint.
 	/// </summary>
 	public class TrainDBDataSet : DataSet
 	{

@@ -1,4 +1,6 @@
+using System.Data;
 using System.IO;
+using System.Linq;
 using TrafficTrain.BussinessLogic;
 using TrafficTrain.PersistenceLayer;
 using Xunit;
@@ -43,8 +45,7 @@ namespace TrafficTrain.Tests
 			config.saveConfig();
 			SimulationQuestionsFactory exam = MainForm.initFactory(new SimulationQuestionsFactory(), 0);
 			exam.getSelectedQuestion();
-			Assert.Equal(100, exam.tb.ds.Tables[0].Select("特别类型 = 3").Length);
-			Assert.Equal(40, exam.tb.ds.Tables[0].Select("C = ''").Length);
+			Assert.Equal(new[] { 13, 14, 15, 16 }, exam.tb.ds.Tables[0].Rows.Cast<DataRow>().Select(row => (int)row["题次"]).OrderBy(code => code));
 		}
 		[Fact]
 		public void PracticeCountsAQuestionWrongOnceAndForgivesItWhenAnsweredRight()

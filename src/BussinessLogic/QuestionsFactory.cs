@@ -269,8 +269,7 @@ namespace TrafficTrain.BussinessLogic
         }
         /// <summary>
         /// Writes flags back to the rows and saves: 5 becomes "没选", and other non-zero flags store
-        /// the wrong choice. Rows flagged 0 are left alone. The loop stops at the first -1, so rows
-        /// after an unvisited one are not written.
+        /// the wrong choice. Rows flagged 0, and unvisited rows still at -1, are left alone.
         /// </summary>
         public void neatenData()
         {
@@ -278,7 +277,7 @@ namespace TrafficTrain.BussinessLogic
             {
                 if (this._flag[i] == -1)
                 {
-                    break;
+                    continue;
                 }
                 if (this._flag[i] != 0)
                 {
@@ -427,6 +426,7 @@ namespace TrafficTrain.BussinessLogic
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }

@@ -103,13 +103,12 @@ namespace TrafficTrain.BussinessLogic
             while (totalQuestSet.Count > 100)
             {
                 // Removal only picks indexes 50 and up, so the first 50 entries are never dropped.
-                // The true/false picks from the first loop sit at the front. At least 100
-                // questions must be gathered, or the copy loop below runs past the end of the
-                // list.
+                // The true/false picks from the first loop sit at the front. With fewer than
+                // 100 questions gathered, the exam holds them all.
                 totalQuestSet.RemoveAt(Rand.Next(50,totalQuestSet.Count));//从总列表中随机删除几条，顺便保证必做题不要被删除
             }
             tb.ds.Tables[0].Rows.Clear();//清空之前的数据
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < totalQuestSet.Count; i++)
             {
                 DataRow dr = tb.ds.Tables[0].NewRow();
                 dr["题次"] = ((Question)totalQuestSet[i]).code;
@@ -121,9 +120,9 @@ namespace TrafficTrain.BussinessLogic
                 dr["D"] = ((Question)totalQuestSet[i]).d;
                 dr["特别类型"] = ((Question)totalQuestSet[i]).spCode;
                 tb.ds.Tables[0].Rows.Add(dr);
-                // AcceptChanges turns the Added row into Unchanged, which SetModified needs, so
-                // every row ends up in the Modified state.
-                tb.ds.Tables[0].AcceptChanges();
+                // The row's AcceptChanges turns it from Added into Unchanged, which SetModified
+                // needs, so every row ends up in the Modified state.
+                dr.AcceptChanges();
                 tb.ds.Tables[0].Rows[i].SetModified();
             } 
         }
@@ -170,8 +169,9 @@ namespace TrafficTrain.BussinessLogic
             {
                 tmp = cnt;
             }
-            // Record marks the indexes already used so no question repeats. The filtered table
-            // must not exceed 2000 rows.
+            // Record marks the indexes already used so no question repeats, and a picked row
+            // leaves the bank's table, so no later call picks it again. The filtered table must
+            // not exceed 2000 rows.
             while (rowcount < tmp)
             {
                 int t = Rand.Next(0, dt.Rows.Count);//记录产生的随机数
@@ -189,15 +189,16 @@ namespace TrafficTrain.BussinessLogic
                     quest.text = dt.Rows[t][2].ToString();
                     quest.spCode = Convert.ToInt32(dt.Rows[t]["特别类型"]);
                     list.Add(quest);
+                    tb.ds.Tables[0].Rows.Remove(tb.ds.Tables[0].Select("题次=" + quest.code)[0]);
                 }
             }
 
             // 这是递归调用，如果匹配数不够，在所有类型的题目中再找
 
-            ArrayList QuestArry = selectQuestion(cnt - dt.Rows.Count, "%", isPD, isDX, isMoto);
+            ArrayList QuestArry = type.Equals("%") ? null : selectQuestion(cnt - dt.Rows.Count, "%", isPD, isDX, isMoto);
             // The shortfall, cnt minus the rows found, is requested again with type "%", which
             // LIKE matches in every category. A zero or negative count returns an empty list at
-            // once.
+            // once. A call for "%" has already taken every row left, so it asks no more.
             if (QuestArry == null)
             {
                 return list;
