@@ -166,11 +166,11 @@ namespace TrafficTrain.BussinessLogic
 		public Question()
 		{
 		}
-		public Question(string cde, int indx, string crr)
+		public Question(string code, int index, string corrAnswer)
 		{
-			this.code = cde;
-			this.index = indx;
-			this.corrAnswer = crr;
+			this.code = code;
+			this.index = index;
+			this.corrAnswer = corrAnswer;
 		}
 		/// <summary>
 		/// Choices are filled in order, so an empty c means only a and b exist, and an empty d

@@ -42,17 +42,17 @@ namespace TrafficTrain.PersistenceLayer
 		public override string changePicture(string path, int sp)
 		{
 			base.spCode = sp.ToString();
-			string text = Application.StartupPath + "\\pictures\\general\\" + path.Trim() + ".jpg";
-			string text2 = Application.StartupPath + "\\pictures\\general\\" + path.Trim() + ".gif";
+			string jpgPath = Application.StartupPath + "\\pictures\\general\\" + path.Trim() + ".jpg";
+			string gifPath = Application.StartupPath + "\\pictures\\general\\" + path.Trim() + ".gif";
 			if (base.spCode.Equals("2"))
 			{
 				return Application.StartupPath + "\\pictures\\special\\" + path.Trim() + ".jpg";
 			}
-			if (File.Exists(text2))
+			if (File.Exists(gifPath))
 			{
-				return text2;
+				return gifPath;
 			}
-			return text;
+			return jpgPath;
 		}
 		public override void setChapInfo()
 		{
