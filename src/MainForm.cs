@@ -41,7 +41,7 @@ namespace TrafficTrain
 			this.addButton("设置", 370, 100, new EventHandler(this.openSettings));
 			this.place(this.questionLabel, 10, 140, 480, 260).Font = new Font(this.Font.FontFamily, 11f);
 			this.place(this.questionPicture, 500, 140, 290, 260).SizeMode = PictureBoxSizeMode.Zoom;
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < this.choiceBoxes.Length; i++)
 			{
 				this.choiceBoxes[i] = this.place(new CheckBox(), 10 + i * 70, 410, 60, 24);
 			}
@@ -95,7 +95,7 @@ namespace TrafficTrain
 		{
 			this.userLabel.Text = "姓名：" + this.config.UserName + "\n性别：" + this.config.UserGender + "\n身份证号：" + this.config.UserId + "\n准驾车型：" + this.config.DriverLicenseText.Split('|')[int.Parse(this.config.UserDrivingLicenseCategory)];
 			this.headPicture.Image = this.loadImage(this.config.UserHeadPotrait);
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < this.choiceBoxes.Length; i++)
 			{
 				this.choiceBoxes[i].Text = (this.config.AnswerStyle == "1") ? ((char)('A' + i)).ToString() : (i + 1).ToString();
 			}
@@ -186,7 +186,7 @@ namespace TrafficTrain
 		{
 			this.question = quest;
 			this.questionLabel.Text = quest.getText(this.config.AnswerStyle);
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < this.choiceBoxes.Length; i++)
 			{
 				this.choiceBoxes[i].Checked = false;
 				this.choiceBoxes[i].Visible = i < quest.getChoiceCount();
@@ -221,7 +221,7 @@ namespace TrafficTrain
 				return;
 			}
 			string choice = "";
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < this.choiceBoxes.Length; i++)
 			{
 				if (this.choiceBoxes[i].Visible && this.choiceBoxes[i].Checked)
 				{

@@ -60,7 +60,7 @@ namespace TrafficTrain.BussinessLogic
             Random Rand = new Random();//声明一个产生随机数的变量，用于随机取值。
             UserConfigControl userConfig = new UserConfigControl();
 
-            string[] userConfigs = new string[18];
+            string[] userConfigs = new string[QuestType.Length];
 
             // Class 4 switches every selection to the rows with 特别类型=3; the other classes use the
             // remaining rows.
@@ -87,14 +87,14 @@ namespace TrafficTrain.BussinessLogic
 
             int choicesCount = userConfig.ChoicesCount;
 
-            for (int i = 0; i < 18; ++i)
+            for (int i = 0; i < QuestType.Length; ++i)
             {
                 // Each per-class quota reads "x-y-z". Part [1] is the true/false count, [0] the
                 // single-choice count and [2] the multiple-choice count, so "5-3-2" gives 3
                 // true/false, 5 single and 2 multiple.
                 totalQuestSet.AddRange(selectQuestion(int.Parse(userConfigs[i].Split('-')[1]), QuestType[i], true, false, driverCategory == 4));
             }    
-            for (int i = 0; i < 18; ++i)
+            for (int i = 0; i < QuestType.Length; ++i)
             {
                 totalQuestSet.AddRange(selectQuestion(int.Parse(userConfigs[i].Split('-')[0]), QuestType[i], false, false, driverCategory == 4));
                 totalQuestSet.AddRange(selectQuestion(int.Parse(userConfigs[i].Split('-')[2]), QuestType[i], false, true, driverCategory == 4));
