@@ -85,8 +85,6 @@ namespace TrafficTrain.BussinessLogic
             userConfigs[16] = userConfig.q.Split('|')[driverCategory];
             userConfigs[17] = userConfig.r.Split('|')[driverCategory];
 
-            int choicesCount = userConfig.ChoicesCount;
-
             for (int i = 0; i < QuestType.Length; ++i)
             {
                 // Each per-class quota reads "x-y-z". Part [1] is the true/false count, [0] the
@@ -128,7 +126,7 @@ namespace TrafficTrain.BussinessLogic
         }
         private ArrayList selectQuestion(int cnt, string type, bool isPD, bool isDX, bool isMoto)
         {
-            DataTable dt = new DataTable();
+            DataTable dt;
             ArrayList list = new ArrayList();//随机出来的题的初始化
             int[] Record = new int[2000];//记录随机出来的题号
 
@@ -159,20 +157,20 @@ namespace TrafficTrain.BussinessLogic
             // The seed comes from the clock's minute and millisecond.
             Random Rand = new Random(DateTime.Now.Minute + DateTime.Now.Millisecond);//声明一个产生随机数的变量，用于随机取值。
             int rowcount = 0;//初始化随机出来的题目数量的变量
-            int tmp = 0;
+            int takeCount = 0;
             // Takes at most the number of matching rows, so the loop below can end.
             if (dt.Rows.Count < cnt)
             {
-                tmp = dt.Rows.Count;
+                takeCount = dt.Rows.Count;
             }
             else
             {
-                tmp = cnt;
+                takeCount = cnt;
             }
             // Record marks the indexes already used so no question repeats, and a picked row
             // leaves the bank's table, so no later call picks it again. The filtered table must
             // not exceed 2000 rows.
-            while (rowcount < tmp)
+            while (rowcount < takeCount)
             {
                 int t = Rand.Next(0, dt.Rows.Count);//记录产生的随机数
                 if (Record[t] == 0)//该题号尚未被选中
