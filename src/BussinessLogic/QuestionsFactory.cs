@@ -413,20 +413,13 @@ namespace TrafficTrain.BussinessLogic
         }
         public void clearReviewFlag()
         {
-            try
+            if (this._tb.ds.Tables[0] != null)
             {
-                if (this._tb.ds.Tables[0] != null)
+                for (int i = 0; i < this._tb.ds.Tables[0].Rows.Count; i++)
                 {
-                    for (int i = 0; i < this._tb.ds.Tables[0].Rows.Count; i++)
-                    {
-                        this._tb.ds.Tables[0].Rows[i]["最后一次错选答案"] = "";
-                    }
-                    this.updateDataSet();
+                    this._tb.ds.Tables[0].Rows[i]["最后一次错选答案"] = "";
                 }
-            }
-            catch (Exception)
-            {
-                throw;
+                this.updateDataSet();
             }
         }
     }
